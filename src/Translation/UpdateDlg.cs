@@ -50,7 +50,7 @@ namespace Studio.Libraries.Translation
             CancelButton = cancel;
 
             Text = "Update translation";
-            ClientSize = new Size(310, 120);
+            ClientSize = new Size(312, 120);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
@@ -71,8 +71,8 @@ namespace Studio.Libraries.Translation
             ComboBox box = new ComboBox();
             box.Name = name;
             box.DropDownStyle = ComboBoxStyle.DropDownList;
-            box.Location = new Point(110, top);
-            box.Width = 185;
+            box.Location = new Point(120, top);
+            box.Width = 180;
             foreach (var language in _languages)
             {
                 box.Items.Add(language.GetCulture().DisplayName);
