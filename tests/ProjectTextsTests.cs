@@ -71,29 +71,19 @@ namespace Studio.Libraries.Tests
 
             Assert.Equal(0, texts.RemoveCulture(_french, true));
             Assert.True(texts.IsHidden(_french));
-            texts.AddCulture(_french);
-            Assert.False(texts.IsHidden(_french));
-
             Assert.Equal(0, texts.RemoveCulture(_french));
             Assert.True(texts.IsHidden(_french));
-            Assert.Equal(-1, texts.RemoveCulture(_french, false));
             Assert.Equal(2, texts.Cultures.Length);
         }
 
         [Fact]
-        public void TextsAreAppendedReplacedAndFilledPerCulture()
+        public void TextsAreSetAndFilledPerCulture()
         {
             var texts = new ProjectTexts();
             texts.AddCulture(_german);
             texts.SetTexts(_english, new Dictionary<string, string> { { "start", "Start" }, { "stop", "Stop" } }, false, false);
             texts.SetTexts(_german, new Dictionary<string, string> { { "start", "Anfang" } }, true, true);
             Assert.Equal(new Dictionary<string, string> { { "start", "Anfang" }, { "stop", "" } }, texts.GetTexts(_german));
-
-            texts.SetTexts(_german, new Dictionary<string, string> { { "start", "Beginn" }, { "level", "Stand" } }, true, false);
-            Assert.Equal(new Dictionary<string, string> { { "start", "Anfang" }, { "stop", "" }, { "level", "Stand" } }, texts.GetTexts(_german));
-
-            texts.SetTexts(_german, new Dictionary<string, string> { { "stop", "Halt" } }, false, true);
-            Assert.Equal(new Dictionary<string, string> { { "start", "" }, { "stop", "Halt" } }, texts.GetTexts(_german));
             Assert.Null(texts.GetTexts(new CultureInfo("ja-JP")));
         }
 

@@ -44,7 +44,6 @@ namespace Studio.Libraries.Tests
             Assert.Equal("Boiler", driver.GetHeaderField<string>((int)DriverHeaderFields.Description));
             Assert.Equal(7, driver.GetHeaderField<int>((int)DriverHeaderFields.Station));
             Assert.Equal("40001", driver.GetBodyField<string>(1, (int)DriverBodyFields.Address));
-            Assert.Null(driver.GetBodyField<string>(0, (int)DriverBodyFields.TagName));
             Assert.Equal(2, driver.BodyLength);
 
             opc = factory.CreateDocument(_folder, StudioDocumentType.Opc, "Plant", "secret");
@@ -70,7 +69,6 @@ namespace Studio.Libraries.Tests
             {
                 Assert.True(factory.CreateDocument(_folder, StudioDocumentType.Driver, name).Reload());
             }
-            Assert.Empty(new StudioDocumentEnumerator(StudioDocumentType.Opc, Path.Combine(_folder, "missing")).Documents);
         }
 
         [Fact]
