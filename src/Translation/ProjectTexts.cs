@@ -229,11 +229,13 @@ namespace Studio.Libraries.Translation
 
             if ( res == DialogResult.Cancel )
             {
+                updateDlg.Dispose();
                 return UpdateResult.Cancel;
             }
 
             if ( res != DialogResult.OK )
             {
+                updateDlg.Dispose();
                 return UpdateResult.InternalError;
             }
 
@@ -241,11 +243,13 @@ namespace Studio.Libraries.Translation
  
             if ( stringDic == null )
             {
+                updateDlg.Dispose();
                 return UpdateResult.InternalError;
             }
 
             int srcLanVal = updateDlg.SourceLanguageCode;
             int defaultLanVal = updateDlg.TargetLanguageCode;  
+            updateDlg.Dispose();
 
             // A fresh object is used so this instance's loaded data is left untouched. The Load
             // result is ignored, so a missing file starts from empty data.
