@@ -1,6 +1,6 @@
 namespace Studio.Libraries.Files
 {
-    /// <summary>Factoria para la creaci jn de objetos IOpcUaConnectionData</summary>
+    /// <summary>Factoria para la creación de objetos IOpcUaConnectionData</summary>
     public class StudioOPCUAConnectionFactory
     {
         /// <summary>
@@ -15,16 +15,12 @@ namespace Studio.Libraries.Files
 
         public IOpcUaConnectionData CreateDocument(string path, string name, string password)
         {
-            IOpcUaConnectionData retval;
-            retval = new OpcUaConnectionData(path, name, password);
-            return retval;
+            return new OpcUaConnectionData(path, name, password);
         }
 
         public IOpcUaConnectionData CreateDocument(string path, int sheetNumber, string password)
         {
-            IOpcUaConnectionData retval;
-            retval = new OpcUaConnectionData(path, sheetNumber, password);
-            return retval;
+            return new OpcUaConnectionData(path, sheetNumber, password);
         }
 
 
