@@ -108,20 +108,17 @@ namespace Studio.Libraries.Files
 
         public IStudioDocument CreateDocument(String path, StudioDocumentType type, String name, String password)
         {
-            IStudioDocument doc=new StudioDocument(path, (int)type,name, password);
-            return doc;
+            return new StudioDocument(path, (int)type,name, password);
         }
 
         public IStudioDocument CreateDocument(String path, StudioDocumentType type, int sheetNumber, String password)
         {
-            IStudioDocument doc = new StudioDocument(path, (int)type, sheetNumber, password);
-            return doc;
+            return new StudioDocument(path, (int)type, sheetNumber, password);
         }
 
         public IStudioDocument CreateDocument(String path, String driverName, int sheetNumber, String password)
         {
-            IStudioDocument doc = new StudioDocument(path, driverName, sheetNumber, password);
-            return doc;
+            return new StudioDocument(path, driverName, sheetNumber, password);
         }
     }
 }
