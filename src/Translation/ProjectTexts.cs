@@ -248,7 +248,7 @@ namespace Studio.Libraries.Translation
             }
 
             int srcLanVal = updateDlg.SourceLanguageCode;
-            int defaultLanVal = updateDlg.TargetLanguageCode;  
+            int targetLanVal = updateDlg.TargetLanguageCode;  
             updateDlg.Dispose();
 
             // A fresh object is used so this instance's loaded data is left untouched. The Load
@@ -262,7 +262,7 @@ namespace Studio.Libraries.Translation
             translData.AddLanguage((uint)srcLanVal);
 
             translData.SetSource(srcLanVal);
-            translData.SetTarget(defaultLanVal);
+            translData.SetTarget(targetLanVal);
 
             // Each key in the dialog result is a language code; its texts are appended and replace
             // existing translations.
@@ -315,16 +315,16 @@ namespace Studio.Libraries.Translation
                 target._translation.RemoveAllButSourceAndTarget();
             }
 
-            CultureInfo[] cultu;
+            CultureInfo[] culturesToCopy;
 
             // A null culture list means every culture in the source project is copied.
             if (cultures == null)
             {
-                cultu = source.Cultures;
+                culturesToCopy = source.Cultures;
             }
             else
             {
-                cultu = cultures;
+                culturesToCopy = cultures;
             }
 
             // Makes sure the target's own source and target languages exist before texts are
@@ -332,21 +332,20 @@ namespace Studio.Libraries.Translation
             target.AddCulture(new CultureInfo(target._translation.GetTarget()));
             target.AddCulture(new CultureInfo(target._translation.GetSource()));
 
-            foreach (CultureInfo cult in cultu)
+            foreach (CultureInfo culture in culturesToCopy)
             {
-                Dictionary<string, string> texts = source.GetTexts(cult);
+                Dictionary<string, string> texts = source.GetTexts(culture);
                 // Cultures with no language entry in the source are skipped and are not added to
                 // the target.
                 if (texts != null)
                 {
-                    target.AddCulture(cult);
-                    target.SetTexts(cult, texts, true, true);
+                    target.AddCulture(culture);
+                    target.SetTexts(culture, texts, true, true);
                 }
             }
 
             //Save target
-            bool saved = target.Save(targetPath);
-            return saved;
+            return target.Save(targetPath);
 
         }
     }
